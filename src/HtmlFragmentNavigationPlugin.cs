@@ -21,7 +21,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin
                     "COMPRES",
                     0,
                     "Comandes de compra",
-                    "comandescompra_form",
+                    "comandacompra_form",
                     string.Empty),
             };
         }

@@ -1,3 +1,4 @@
+#pragma warning disable ASP0006 // the sequence numbers come from the call site, as in the Razor compiler's own helpers
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
