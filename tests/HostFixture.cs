@@ -9,33 +9,24 @@ namespace MyApp.ComandesCompra.Tests;
 
 /// <summary>
 /// The container as the host builds it (its settings and registrations, a seeded database of its
-/// own), plus the navigation manager that Blazor gives the host.
+/// own), with a navigation manager in place of Blazor's.
 /// </summary>
 public sealed class HostFixture : IDisposable
 {
-    private readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"comandescompra-{Guid.NewGuid():N}.db");
+    private readonly TestDatabase _database = new();
 
     public IContainer Container { get; }
-    public TestNavigationManager Navigation { get; } = new();
 
-    public HostFixture() : this(null) { }
-
-    internal HostFixture(Action<ContainerBuilder>? extra)
+    public HostFixture()
     {
-        var configuration = new ConfigurationBuilder()
-            .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"))
-            .AddInMemoryCollection(new Dictionary<string, string?> { ["ConnectionStrings:Default"] = $"Data Source={_dbPath};Pooling=False" })
-            .Build();
         var services = new ServiceCollection();
-        services.AddSingleton<IConfiguration>(configuration);
-        services.AddHostServices(configuration, AppContext.BaseDirectory);
+        _database.AddHostServices(services);
         var builder = new ContainerBuilder();
         builder.Populate(services);
         builder.RegisterHost();
-        builder.RegisterInstance(Navigation).As<NavigationManager>();
-        extra?.Invoke(builder);
+        builder.RegisterInstance(new TestNavigationManager()).As<NavigationManager>();
         Container = builder.Build();
-        SeedData.EnsureDatabaseAsync(new AutofacServiceProvider(Container), Path.Combine(AppContext.BaseDirectory, "seed.json")).GetAwaiter().GetResult();
+        TestDatabase.Seed(new AutofacServiceProvider(Container));
     }
 
     public T Resolve<T>() where T : notnull => Container.Resolve<T>();
@@ -43,8 +34,29 @@ public sealed class HostFixture : IDisposable
     public void Dispose()
     {
         Container.Dispose();
-        File.Delete(_dbPath);
+        _database.Dispose();
     }
+}
+
+/// <summary>The host's settings with a database file of the test's own.</summary>
+public sealed class TestDatabase : IDisposable
+{
+    private readonly string _path = Path.Combine(Path.GetTempPath(), $"comandescompra-{Guid.NewGuid():N}.db");
+
+    public void AddHostServices(IServiceCollection services)
+    {
+        var configuration = new ConfigurationBuilder()
+            .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"))
+            .AddInMemoryCollection(new Dictionary<string, string?> { ["ConnectionStrings:Default"] = $"Data Source={_path};Pooling=False" })
+            .Build();
+        services.AddSingleton<IConfiguration>(configuration);
+        services.AddHostServices(configuration, AppContext.BaseDirectory);
+    }
+
+    public static void Seed(IServiceProvider services) =>
+        SeedData.EnsureDatabaseAsync(services, Path.Combine(AppContext.BaseDirectory, "seed.json")).GetAwaiter().GetResult();
+
+    public void Dispose() => File.Delete(_path);
 }
 
 public sealed class TestNavigationManager : NavigationManager

@@ -1,28 +1,31 @@
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using Bunit;
-using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using MyApp.ComandesCompra.Host;
 
 namespace MyApp.ComandesCompra.Tests;
 
 /// <summary>
-/// A bUnit context whose services come from the container as the host builds it; the controllers
-/// get bUnit's navigation manager, as the host's get Blazor's.
+/// A bUnit context whose service provider is the host's Autofac container, built as the host
+/// builds it on a seeded database of the test's own; Blazor's services come from bUnit.
 /// </summary>
 public abstract class HostTestContext : BunitContext
 {
-    protected HostFixture Host { get; }
+    private readonly TestDatabase _database = new();
 
     protected HostTestContext()
     {
-        Host = new HostFixture(b => b.Register(_ => Services.GetRequiredService<NavigationManager>()).As<NavigationManager>());
-        Services.AddFallbackServiceProvider(new AutofacServiceProvider(Host.Container));
+        _database.AddHostServices(Services);
+        Services.UseServiceProviderFactory(new AutofacServiceProviderFactory(), builder => builder.RegisterHost());
+        TestDatabase.Seed(Services);
     }
+
+    protected T Resolve<T>() where T : notnull => Services.GetRequiredService<T>();
 
     protected override void Dispose(bool disposing)
     {
         base.Dispose(disposing);
-        if (disposing) Host.Dispose();
+        if (disposing) _database.Dispose();
     }
 }

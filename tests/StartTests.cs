@@ -24,7 +24,7 @@ public class StartTests : HostTestContext
     [Fact]
     public async Task NewOrderHasDefaultsAndCombos()
     {
-        var controller = Host.Resolve<IComandaCompraFormController>();
+        var controller = Resolve<IComandaCompraFormController>();
         await controller.InitFormAsync(FormAction.ALTA, Guid.Empty, 2026, "A");
 
         var model = controller.EditModel;

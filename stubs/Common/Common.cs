@@ -72,11 +72,11 @@ namespace MyApp.Common.Exceptions
     public static class HandleDbExceptions
     {
         /// <summary>
-        /// The database's error code of a failed save, negative: the code of the provider's
-        /// exception inside, else the exception's own HResult.
+        /// The database's error code of a failed save, negative: SQLite's error code (19 for a
+        /// broken constraint), else the exception's own HResult.
         /// </summary>
         public static int HandleDbUpdateException(DbUpdateException ex) =>
-            ex.InnerException is System.Data.Common.DbException { ErrorCode: not 0 } db ? -Math.Abs(db.ErrorCode) : ex.HResult;
+            ex.InnerException is Microsoft.Data.Sqlite.SqliteException sqlite ? -sqlite.SqliteErrorCode : ex.HResult;
     }
 }
 
