@@ -178,7 +178,7 @@ public class ComandaCompraArticleModel : BaseModel
 		set
 		{
 			SetField(ref _serieLot, value);
-			NumSerieLot = value?.CodiArticle ?? string.Empty;
+			NumSerieLot = value?.CodiSerieLot ?? string.Empty;
 		}
 	}
 
