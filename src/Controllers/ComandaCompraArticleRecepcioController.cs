@@ -90,7 +90,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Controllers
 
             // The selection is reset to the first row only when there is data. Otherwise the
             // previous selection is kept.
-            if (data.Any()) SelectedItem = data.First();
+            if (DataSource.Any()) SelectedItem = DataSource.First();
 
             SetUIFlags(false, MostrarRecepcionarPopupVisible);
 
