@@ -41,7 +41,7 @@ public class LinesTests : HostTestContext
     private IRenderedComponent<ComandaCompraArticleGrid> Grid(ComandaCompraRootModel root)
     {
         var grid = Render<ComandaCompraArticleGrid>(p => p.Add(g => g.RootModel, root));
-        grid.WaitForAssertion(() => Assert.False(grid.Instance.Controller.IsLoadingGrid));
+        grid.WaitForElement("table.grid tbody tr");
         return grid;
     }
 
@@ -75,8 +75,8 @@ public class LinesTests : HostTestContext
         Assert.Equal(["Article és un camp obligatori!", "Quantitat no pot ser 0!", "IVA és un camp obligatori!"], form.FindAll(".validation-errors li").Select(li => li.TextContent));
 
         form.Find("select[name=codiarticle_combobox]").Change("1");
-        form.WaitForAssertion(() => Assert.Equal("Pintura blanca 5 l", form.Find("input[name=descripcio_textedit]").GetAttribute("value")));
-        Assert.Equal(["", "LOT-2026-A", "LOT-2026-B"], form.FindAll("select[name=serielot_combobox] option").Select(o => o.TextContent));
+        form.WaitForAssertion(() => Assert.Equal(["", "LOT-2026-A", "LOT-2026-B"], form.FindAll("select[name=serielot_combobox] option").Select(o => o.TextContent)));
+        Assert.Equal("Pintura blanca 5 l", form.Find("input[name=descripcio_textedit]").GetAttribute("value"));
         form.Find("select[name=serielot_combobox]").Change("1");
         form.Find("select[name=iva_combobox]").Change("2");
         Assert.Equal(("21.00 %", "5.20 %"), (form.Find("input[name=percentIva_spinedit]").GetAttribute("value"), form.Find("input[name=percentRec_spinedit]").GetAttribute("value")));

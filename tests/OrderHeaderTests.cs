@@ -95,8 +95,8 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal((2, "USD", PortsEnum.Deguts, true), (form.EditModel.Proveidor!.CodiProveidor, form.EditModel.Moneda!.CodiMoneda, form.EditModel.Ports!.Type, form.ProveidorsDataSource.Contains(form.EditModel.Proveidor)));
 
         Navigation.NavigateTo("comandacompra_form/b1e2c3d4-0000-4000-8000-000000000002");
-        Render<ComandaCompraFormView>(p => p.Add(v => v.Id, Guid.Parse("b1e2c3d4-0000-4000-8000-000000000002")));
-        Assert.EndsWith("/avis/MisModelTitolNoValid", Navigation.Uri);
+        var page = Render<ComandaCompraFormView>(p => p.Add(v => v.Id, Guid.Parse("b1e2c3d4-0000-4000-8000-000000000002")));
+        page.WaitForAssertion(() => Assert.EndsWith("/avis/MisModelTitolNoValid", Navigation.Uri));
     }
 
     /// <summary>Job 7: changes are stored and the form reloads them; delete is offered while Pendent.</summary>

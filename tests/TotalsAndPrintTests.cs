@@ -55,7 +55,8 @@ public class TotalsAndPrintTests : HostTestContext
         page.FindAll("input[type=radio]")[1].Change(true);
         page.Find(".popup button.popup-primary").Click();
 
-        var report = page.WaitForElement("pre.report-viewer").TextContent;
+        page.WaitForAssertion(() => Assert.Contains("Total:", page.Find("pre.report-viewer").TextContent));
+        var report = page.Find("pre.report-viewer").TextContent;
         Assert.StartsWith("Etiqueta\nComanda de compra A/2026/0000001", report);
         Assert.Contains("Proveïdor: 2 Global Tools Inc", report);
         Assert.Contains("CARGOL", report);
