@@ -74,6 +74,22 @@ public abstract class ReqHandlerBase<TReq, TData>(IDbCtxWrapperFactory dbCtxWrap
 public abstract class CommandReqHandlerBase<TReq, TRes>(IDbCtxWrapperFactory dbCtxWrapperFactory)
     : ReqHandlerBase<TReq, TRes>(dbCtxWrapperFactory)
 {
+    /// <summary>
+    /// Commits when DbIResult is a success and answers with the success response; else rolls
+    /// back and answers with the failure of DbIResult.
+    /// </summary>
+    protected async Task<Result<TRes>> CommitOrRollbackAsync(ITxWrapper tx)
+    {
+        if (IsDbSuccess(DbIResult))
+        {
+            await tx.CommitAsync();
+            return await SuccedResponseAsync();
+        }
+
+        await tx.RollbackAsync();
+        return await FailedResponseAsync(DbIResult);
+    }
+
     protected async Task<Result<TRes>> SuccedResponseAsync()
     {
         string message = GetTranslation(DbIResult);

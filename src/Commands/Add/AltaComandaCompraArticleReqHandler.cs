@@ -70,14 +70,7 @@ internal class AltaComandaCompraArticleReqHandler : AltaReqHandlerBase<ComandaCo
         await ctx.AddAsync(registre, CancellationToken.None);
 
         DbIResult = await ctx.SaveChangesAsync(cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     public override AltaComandaCompraArticleRes CreateSuccedResponse(string message) => new()

@@ -62,14 +62,7 @@ internal class EliminarComandaCompraArticleReqHandler : ModificarReqHandlerBase<
         ctx.Remove(registre);
 
         DbIResult = await ctx.SaveChangesAsync(cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     public override EliminarComandaCompraArticleRes CreateSuccedResponse(string message) => new()

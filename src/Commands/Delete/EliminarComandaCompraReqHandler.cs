@@ -64,14 +64,7 @@ internal class EliminarComandaCompraReqHandler : ModificarReqHandlerBase<Comanda
         ctx.Remove(registre);
 
         DbIResult = await ctx.SaveChangesAsync(cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     public override EliminarComandaCompraRes CreateSuccedResponse(string message) => new()

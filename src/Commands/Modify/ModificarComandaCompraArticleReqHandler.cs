@@ -69,14 +69,7 @@ internal class ModificarComandaCompraArticleReqHandler : ModificarReqHandlerBase
         ctx.Update(registre);
 
         DbIResult = await ctx.SaveChangesAsync(cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     public override ModificarComandaCompraArticleRes CreateSuccedResponse(string message) => new()

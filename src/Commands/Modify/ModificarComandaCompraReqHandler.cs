@@ -65,14 +65,7 @@ internal class ModificarComandaCompraReqHandler : ModificarReqHandlerBase<Comand
         ctx.Update(registre);
 
         DbIResult = await ctx.SaveChangesAsync(cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     private static void ModificaComandaCompra(ComandaCompra registre, ModificarComandaCompraReq cmd)
