@@ -14,11 +14,7 @@ public class LineRulesTests(HostFixture host) : IClassFixture<HostFixture>
 {
     private readonly IMediator _mediator = host.Resolve<IMediator>();
 
-    private async Task<int> OrderAsync() => (await _mediator.Send(new AltaComandaCompraReq
-    {
-        CodiEmpresa = 1, CodiCanal = 1, CodiSerie = "L", CodiExercici = 2026, CodiMagatzem = 1, CodiProveidor = 1,
-        CodiMoneda = "EUR", CanviDivisa = 1, CodiFormaPago = "R30", CodiCreditor = 1, CodiModalitatIva = 1,
-    })).Data!.PkeysDto.KeyDoc;
+    private async Task<int> OrderAsync() => (await _mediator.Send(TestOrders.Alta("L"))).Data!.PkeysDto.KeyDoc;
 
     private Task<MyApp.Common.Wrapper.Result<StdFormPlugin.Data.Responses.AltaComandaCompraArticleRes>> LineAsync(int keyDoc, decimal quantitat, decimal preu = 1, decimal dteUnit = 0, decimal dte1 = 0, decimal dte2 = 0) =>
         _mediator.Send(new AltaComandaCompraArticleReq

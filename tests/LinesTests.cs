@@ -19,11 +19,7 @@ public class LinesTests : HostTestContext
     private async Task<ComandaCompraRootModel> OrderAsync(int codiMagatzem = 1, params (string Article, decimal Quantitat, decimal Preu)[] linies)
     {
         var mediator = Resolve<IMediator>();
-        var alta = await mediator.Send(new AltaComandaCompraReq
-        {
-            CodiEmpresa = 1, CodiCanal = 1, CodiSerie = "A", CodiExercici = 2026, CodiMagatzem = codiMagatzem, CodiProveidor = 1,
-            CodiMoneda = "EUR", CanviDivisa = 1, CodiFormaPago = "R30", CodiCreditor = 1, CodiModalitatIva = 1,
-        });
+        var alta = await mediator.Send(TestOrders.Alta() with { CodiMagatzem = codiMagatzem });
         var keyDoc = alta.Data!.PkeysDto.KeyDoc;
         foreach (var (article, quantitat, preu) in linies)
         {

@@ -13,12 +13,6 @@ public class OrderRulesTests(HostFixture host) : IClassFixture<HostFixture>
 
     private readonly IMediator _mediator = host.Resolve<IMediator>();
 
-    private static AltaComandaCompraReq Alta(string serie, int exercici) => new()
-    {
-        CodiEmpresa = 1, CodiCanal = 1, CodiSerie = serie, CodiExercici = exercici, Data = new DateTime(exercici, 1, 1), CodiMagatzem = 1,
-        CodiProveidor = 1, CodiMoneda = "EUR", CanviDivisa = 1, CodiFormaPago = "R30", CodiCreditor = 1, CodiModalitatIva = 1,
-    };
-
     private async Task<ComandaCompra> StoredAsync(int keyDoc)
     {
         await using var db = await host.Resolve<IDbContextFactory<ExtendedAppDbContext>>().CreateDbContextAsync();
@@ -30,7 +24,7 @@ public class OrderRulesTests(HostFixture host) : IClassFixture<HostFixture>
     public async Task NumbersOrdersPerCompanySeriesAndYear()
     {
         var codis = new List<int>();
-        foreach (var req in new[] { Alta("N", 2026), Alta("N", 2026), Alta("M", 2026), Alta("N", 2025) })
+        foreach (var req in new[] { TestOrders.Alta("N"), TestOrders.Alta("N"), TestOrders.Alta("M"), TestOrders.Alta("N", 2025) })
         {
             var res = await _mediator.Send(req);
             codis.Add((await StoredAsync(res.Data!.PkeysDto.KeyDoc)).CodiComanda);
@@ -65,7 +59,7 @@ public class OrderRulesTests(HostFixture host) : IClassFixture<HostFixture>
     [Fact]
     public async Task RefusedChangesRollBack()
     {
-        var keyDoc = (await _mediator.Send(Alta("R", 2026))).Data!.PkeysDto.KeyDoc;
+        var keyDoc = (await _mediator.Send(TestOrders.Alta("R"))).Data!.PkeysDto.KeyDoc;
 
         var ok = await _mediator.Send(Modificar(keyDoc, "Primera", 1));
         var refused = await _mediator.Send(Modificar(keyDoc, "Segona", codiMagatzem: 99));

@@ -18,11 +18,7 @@ public class ReceiptTests : HostTestContext
     private async Task<int> OrderAsync(params (string Article, decimal Quantitat)[] linies)
     {
         var mediator = Resolve<IMediator>();
-        var keyDoc = (await mediator.Send(new AltaComandaCompraReq
-        {
-            CodiEmpresa = 1, CodiCanal = 1, CodiSerie = "A", CodiExercici = 2026, CodiMagatzem = 1, CodiProveidor = 1,
-            CodiMoneda = "EUR", CanviDivisa = 1, CodiFormaPago = "R30", CodiCreditor = 1, CodiModalitatIva = 1,
-        })).Data!.PkeysDto.KeyDoc;
+        var keyDoc = (await mediator.Send(TestOrders.Alta())).Data!.PkeysDto.KeyDoc;
         foreach (var (article, quantitat) in linies)
             await mediator.Send(new AltaComandaCompraArticleReq { KeyDoc = keyDoc, CodiArticle = article, Descripcio = article, Quantitat2 = quantitat, PreuAmbDivisa = 1, CodiTipusIva = 1 });
         return keyDoc;

@@ -15,10 +15,9 @@ public class TotalsAndPrintTests : HostTestContext
     private async Task<IRenderedComponent<ComandaCompraFormView>> OrderPageAsync()
     {
         var mediator = Resolve<IMediator>();
-        var alta = (await mediator.Send(new AltaComandaCompraReq
+        var alta = (await mediator.Send(TestOrders.Alta() with
         {
-            CodiEmpresa = 1, CodiCanal = 1, CodiSerie = "A", CodiExercici = 2026, CodiMagatzem = 1, CodiProveidor = 2, CodiMoneda = "USD",
-            CanviDivisa = 0.92m, CodiFormaPago = "CTD", CodiCreditor = 2, CodiModalitatIva = 2, CodiPorts = PortsEnum.Deguts,
+            CodiProveidor = 2, CodiMoneda = "USD", CanviDivisa = 0.92m, CodiFormaPago = "CTD", CodiCreditor = 2, CodiModalitatIva = 2, CodiPorts = PortsEnum.Deguts,
         })).Data!;
         await mediator.Send(new AltaComandaCompraArticleReq { KeyDoc = alta.PkeysDto.KeyDoc, CodiArticle = "CARGOL", Descripcio = "Cargol M6", Quantitat2 = 1000, PreuAmbDivisa = 0.12m, CodiTipusIva = 2, PercentIva = 0.1m });
         Services.GetRequiredService<NavigationManager>().NavigateTo($"comandacompra_form/{alta.Id}");

@@ -24,10 +24,10 @@ public class TotalsRulesTests(HostFixture host) : IClassFixture<HostFixture>
             await db.SaveChangesAsync();
         }
         var mediator = host.Resolve<IMediator>();
-        var keyDoc = (await mediator.Send(new AltaComandaCompraReq
+        var keyDoc = (await mediator.Send(TestOrders.Alta("T") with
         {
-            CodiEmpresa = 1, CodiCanal = 1, CodiSerie = "T", CodiExercici = 2026, CodiMagatzem = 1, CodiProveidor = 2, CodiMoneda = "JPY", CanviDivisa = 0.0061m,
-            CodiFormaPago = "CTD", CodiCreditor = 2, CodiModalitatIva = 1, DescompteEspecial = 0.1m, DescompteProntoPago = 0.02m, RetencioIrpf = 0.15m, ImportPorts = 6.1m,
+            CodiProveidor = 2, CodiMoneda = "JPY", CanviDivisa = 0.0061m,
+            CodiFormaPago = "CTD", CodiCreditor = 2, DescompteEspecial = 0.1m, DescompteProntoPago = 0.02m, RetencioIrpf = 0.15m, ImportPorts = 6.1m,
         })).Data!.PkeysDto.KeyDoc;
         await mediator.Send(new AltaComandaCompraArticleReq { KeyDoc = keyDoc, CodiArticle = "CARGOL", Descripcio = "A", Quantitat2 = 3, PreuAmbDivisa = 1000, PercentDescompte1 = 0.1m, CodiTipusIva = 3, PercentIva = 0.21m, PercentRecarrec = 0.052m });
         await mediator.Send(new AltaComandaCompraArticleReq { KeyDoc = keyDoc, CodiArticle = "CARGOL", Descripcio = "B", Quantitat2 = 1, PreuAmbDivisa = 333, DescompteUnit = 0.5m, CodiTipusIva = 2, PercentIva = 0.1m });
