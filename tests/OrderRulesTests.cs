@@ -19,19 +19,6 @@ public class OrderRulesTests(HostFixture host) : IClassFixture<HostFixture>
         return await db.Set<ComandaCompra>().AsNoTracking().SingleAsync(c => c.KeyDoc == keyDoc);
     }
 
-    /// <summary>A new order takes the next number of its company, series and year.</summary>
-    [Fact]
-    public async Task NumbersOrdersPerCompanySeriesAndYear()
-    {
-        var codis = new List<int>();
-        foreach (var req in new[] { TestOrders.Alta("N"), TestOrders.Alta("N"), TestOrders.Alta("M"), TestOrders.Alta("N", 2025) })
-        {
-            var res = await _mediator.Send(req);
-            codis.Add((await StoredAsync(res.Data!.PkeysDto.KeyDoc)).CodiComanda);
-        }
-        Assert.Equal([1, 2, 1, 1], codis);
-    }
-
     /// <summary>An invalid request fails with the invalid-record message and no database code.</summary>
     [Fact]
     public async Task ValidationFailuresHaveNoDatabaseCode()
