@@ -44,5 +44,7 @@ public class StartTests : HostTestContext
         page.WaitForAssertion(() => Assert.Equal("1 Magatzem central", page.Find("select[name=magatzem_combobox] option[selected]").TextContent));
         Assert.Equal("A", page.Find("input[name=serie_textbox]").GetAttribute("value"));
         Assert.Equal(3, page.FindAll("select[name=proveidor_combobox] option").Count);
+        Assert.Equal(["", "Indefinit", "Pagats", "Deguts"], page.FindAll("select[name=ports_combobox] option").Select(o => o.TextContent));
+        Assert.Equal("0.0000", page.Find("input[name=importports_spinedit]").GetAttribute("value"));
     }
 }

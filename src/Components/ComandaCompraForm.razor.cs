@@ -694,7 +694,7 @@ public class ComandaCompraForm : ComandaCompraFormBase
                                         editorBuilder.OpenComponent<AdsComboBox<PortTypeWrapper, PortTypeWrapper>>(441);
                                         editorBuilder.AddComponentParameter(442, "name", "ports_combobox");
                                         editorBuilder.AddComponentParameter(443, "Data", Controller.PortsEnumDataSource);
-                                        editorBuilder.AddComponentParameter(444, "DisplayFormat", "DisplayText");
+                                        editorBuilder.AddComponentParameter(444, "TextFieldName", "DisplayText");
                                         editorBuilder.AddComponentParameter(445, "OnDropDownVisibleChanged", EventCallback.Factory.Create<bool>(this, value => Controller.OnDropDownPortVisibleChangedAsync(value)));
                                         editorBuilder.AddComponentParameter(446, "Value", Controller.EditModel.Ports);
                                         editorBuilder.AddComponentParameter(447, "ValueChanged", EventCallback.Factory.Create<PortTypeWrapper>(this, value => Controller.EditModel.Ports = value));
@@ -710,7 +710,7 @@ public class ComandaCompraForm : ComandaCompraFormBase
                                     {
                                         editorBuilder.OpenComponent<AdsSpinEdit<decimal>>(454);
                                         editorBuilder.AddComponentParameter(455, "name", "importports_spinedit");
-                                        editorBuilder.AddComponentParameter(456, "DisplayFormat", "d4");
+                                        editorBuilder.AddComponentParameter(456, "DisplayFormat", "n4");
                                         editorBuilder.AddComponentParameter(457, "Value", Controller.EditModel.ImportPorts);
                                         editorBuilder.AddComponentParameter(458, "ValueChanged", EventCallback.Factory.Create<decimal>(this, value => Controller.EditModel.ImportPorts = value));
                                         editorBuilder.AddComponentParameter(459, "ValueExpression", (Expression<Func<decimal>>)(() => Controller.EditModel.ImportPorts));
