@@ -3,6 +3,7 @@ using MediatR;
 using Microsoft.AspNetCore.Components;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using MyApp.ComandesCompra.StdFormPlugin.Components;
 using MyApp.ComandesCompra.StdFormPlugin.Controllers;
 using MyApp.ComandesCompra.StdFormPlugin.Data.Requests;
 using MyApp.ComandesCompra.StdFormPlugin.Pages;
@@ -85,7 +86,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(1, QueryAsync(db => db.Set<ComandaCompra>().CountAsync()).Result);
     }
 
-    /// <summary>Job 6: an order opens with its values; another company's sends the user to /avis.</summary>
+    /// <summary>Job 6: an order opens with its values; another company's sends the user to /avis and is not loaded.</summary>
     [Fact]
     public async Task OpeningAnOrderShowsItAndRefusesAnotherCompanys()
     {
@@ -97,6 +98,9 @@ public class OrderHeaderTests : HostTestContext
         Navigation.NavigateTo("comandacompra_form/b1e2c3d4-0000-4000-8000-000000000002");
         var page = Render<ComandaCompraFormView>(p => p.Add(v => v.Id, Guid.Parse("b1e2c3d4-0000-4000-8000-000000000002")));
         page.WaitForAssertion(() => Assert.EndsWith("/avis/MisModelTitolNoValid", Navigation.Uri));
+        var other = page.FindComponent<ComandaCompraForm>();
+        other.WaitForAssertion(() => Assert.True(other.RenderCount >= 2));
+        Assert.Equal(0, other.Instance.Controller.EditModel.KeyDoc);
     }
 
     /// <summary>Job 7: changes are stored and the form reloads them; delete is offered while Pendent.</summary>

@@ -54,10 +54,12 @@ public class ComandaCompraFormBase : ComponentBase, IDisposable
             {
                 bool isValidSessioModel = await Controller!.ValidaRegistreExisteixPerSessioAsync(Id);
 
-                // Navigation is not awaited and does not return, so InitFormAsync still runs for a
-                // record that failed the check.
+                // A record that fails the check is not loaded: the form navigates away and stops here.
                 if (!isValidSessioModel)
+                {
                     NavigationManager?.NavigateTo($"/avis/{AdsAvisosEnum.MisModelTitolNoValid}", forceLoad: false, replace: false);
+                    return;
+                }
             }
 
             await Controller.InitFormAsync(FormAction, Id, CodiExercici, CodiSerie);
