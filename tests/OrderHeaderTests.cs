@@ -103,7 +103,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(0, other.Instance.Controller.EditModel.KeyDoc);
     }
 
-    /// <summary>Job 7: changes are stored and the form reloads them; delete is offered while Pendent.</summary>
+    /// <summary>Job 7: changes are stored and the form reloads them; delete is offered while Pendent only; a refused save keeps the edits.</summary>
     [Fact]
     public async Task ModifyingAnOrderStoresTheChanges()
     {
@@ -117,6 +117,17 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(("Canviada", 0.05m), (form.EditModel.Referencia, form.EditModel.DescompteEspecial));
         Assert.Equal("Canviada", await QueryAsync(db => db.Set<ComandaCompra>().Where(c => c.Id == form.EditModel.Id).Select(c => c.Referencia).SingleAsync()));
         Assert.True(form.IsEliminarModelButtonEnabled);
+
+        await QueryAsync(db => db.Set<ComandaCompra>().Where(c => c.Id == form.EditModel.Id).ExecuteUpdateAsync(s => s.SetProperty(c => c.Estat, EstatsDocumentEnum.Recepcionat)));
+        await form.InitFormAsync(FormAction.MODIFICAR, form.EditModel.Id, 0, string.Empty);
+        form.EditModel.Referencia = "Rebuda";
+        await form.HandleValidSubmitAsync();
+        Assert.Equal(("Rebuda", false), (form.EditModel.Referencia, form.IsEliminarModelButtonEnabled));
+
+        await QueryAsync(db => db.Set<ComandaCompra>().Where(c => c.Id == form.EditModel.Id).ExecuteDeleteAsync());
+        form.EditModel.Referencia = "Esborrada";
+        await form.HandleValidSubmitAsync();
+        Assert.Equal(("Esborrada", true), (form.EditModel.Referencia, form.GetCanSave()));
     }
 
     /// <summary>Job 8: delete asks; No keeps the order, Yes removes it with its lines and opens the list.</summary>

@@ -365,12 +365,13 @@ public class ComandaCompraFormController : IComandaCompraFormController, IBaseFo
 
     private async Task RefreshModelModificatAsync(Guid id) {
 
-        // This replaces EditModel with a new instance. Handlers attached to the previous instance
-        // are not removed here. If the facade returns null, EditModel becomes null and the flags
-        // are left unchanged.
+        // This replaces EditModel with a new instance and rebuilds the root model from it.
+        // Handlers attached to the previous instance are not removed here. If the facade returns
+        // null, EditModel becomes null and the flags and root model are left unchanged.
         EditModel = await _facade.InitModificarModelAsync(id);
         if (EditModel != null) {
             EditModel.PropertyChanged += OnViewModelPropertyChangedEventHandler;
+            RefreshRootModel();
             bool canEliminarModel = EditModel.Estat == EstatsDocumentEnum.Pendent;
 
             SetUIFlags(
@@ -573,22 +574,21 @@ public class ComandaCompraFormController : IComandaCompraFormController, IBaseFo
         else { //Modificar Model
             dbResult = await ModificarModelHandlerAsync();
 
-            // After a modify, the model is reloaded from the facade whether or not the save
-            // succeeded. This replaces EditModel and subscribes the change handler on the new
-            // instance, so the root model has to be rebuilt afterwards from the fresh data.
-            await RefreshModelModificatAsync(id: EditModel.Id);
-
-            RefreshRootModel();
+            // Only a stored modify reloads the model from the facade, which replaces EditModel
+            // and rebuilds the root model from the fresh data. After a failure the user's edits
+            // stay in the form.
+            if (dbResult.Succeeded) await RefreshModelModificatAsync(id: EditModel.Id);
 
         }
         DisplayToast(dbResult);
         if (dbResult.Succeeded) {
-            // Only a successful save clears the dirty flag and re-enables delete. After a failure
-            // the form stays dirty, so the user can retry or gets the exit confirmation.
+            // Only a successful save clears the dirty flag. Delete keeps what the reload set from
+            // the order's state. After a failure the form stays dirty, so the user can retry or
+            // gets the exit confirmation.
             SetUIFlags(
                 mostrarSortirPopupVisible: MostrarSortirPopupVisible,
                 mostrarEliminarModelPopupVisible: MostrarEliminarModelPopupVisible,
-                isEliminarModelButtonEnabled: true,
+                isEliminarModelButtonEnabled: IsEliminarModelButtonEnabled,
                 isDirty: false,
                 expandGroups: ExpandGroups,
                 isLoadingForm: IsLoadingForm,
