@@ -13,12 +13,11 @@ public class ComandaCompraArticleGrid : ComandaCompraArticleGridBase
 {
 	/// <summary>
 	/// Renders nothing until both the controller and its root model exist, because later fragments
-	/// read RootModel (for example DecimalImport in the total). The object cast makes the null test
-	/// a reference check that skips any overloaded == operator.
+	/// read RootModel (for example DecimalImport in the total).
 	/// </summary>
 	protected override void BuildRenderTree(RenderTreeBuilder __builder)
 	{
-		if (Controller != null && (object)Controller.RootModel != null)
+		if (Controller != null && Controller.RootModel != null)
 		{
 			// The numbers passed to the builder are fixed per source position and are used by
 			// Blazor to diff renders. Keep each one a unique literal, and never reuse or compute
@@ -41,9 +40,9 @@ public class ComandaCompraArticleGrid : ComandaCompraArticleGridBase
 			// The bool the popup passes back is ignored. Passing this as the receiver makes the
 			// grid re-render once the handler's task completes.
 			__builder.AddComponentParameter(103, "OnClickPrimary",
-				EventCallback.Factory.Create<bool>(this, new Func<Task>(Controller.OnAcceptEliminarModelAsync)));
+				EventCallback.Factory.Create<bool>(this, Controller.OnAcceptEliminarModelAsync));
 			__builder.AddComponentParameter(104, "OnClickSecondary",
-				EventCallback.Factory.Create<bool>(this, new Func<Task>(Controller.OnRejectEliminarModelAsync)));
+				EventCallback.Factory.Create<bool>(this, Controller.OnRejectEliminarModelAsync));
 			__builder.CloseComponent();
 		}
 	}
@@ -61,7 +60,7 @@ public class ComandaCompraArticleGrid : ComandaCompraArticleGridBase
 	{
 		// Grid de dades
 		__builder3.OpenComponent<AdsGrid>(9);
-		__builder3.AddComponentParameter(10, "Data", (object)Controller.DataSource);
+		__builder3.AddComponentParameter(10, "Data", Controller.DataSource);
 		__builder3.AddComponentParameter(11, "KeyFieldNames", Controller.KeyFieldNames);
 		__builder3.AddComponentParameter(12, "CssClass", "mt-1");
 		__builder3.AddAttribute(13, "Columns", (RenderFragment)BuildColumns);
@@ -80,7 +79,7 @@ public class ComandaCompraArticleGrid : ComandaCompraArticleGridBase
 			__builder3.AddComponentParameter(94, "Pkeys", Controller.PKeys);
 			__builder3.AddComponentParameter(95, "PopupFormAction", Controller.PopupFormAction);
 			__builder3.AddComponentParameter(96, "OnFormIsClosing",
-				EventCallback.Factory.Create(this, new Func<Task>(Controller.PopupFormIsClosedAsync)));
+				EventCallback.Factory.Create(this, Controller.PopupFormIsClosedAsync));
 			__builder3.CloseComponent();
 		}
 	}
