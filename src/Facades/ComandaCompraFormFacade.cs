@@ -184,46 +184,39 @@ public class ComandaCompraFormFacade :
     public async Task<List<MagatzemMinimalRes>> MagatzemCmbDataAsync()
     {
         int codiEmpresa = sessioDto.CodiEmpresa;
-        var dades = await _obtenirMagatzemsSvc.GetMagatzemsPerEmpresaAsync(codiEmpresa);
-        return dades;
+        return await _obtenirMagatzemsSvc.GetMagatzemsPerEmpresaAsync(codiEmpresa);
     }
 
     public async Task<IEnumerable<ProveidorComandaCompraMinimalRes>> ProveidorCmbDataAsync()
     {
         int codiEmpresa = sessioDto.CodiEmpresa;
-        var dades = await _obtenirProveidorsSvc.GetProveidorsComandaCompraMinimalAsync(codiEmpresa);
-        return dades;
+        return await _obtenirProveidorsSvc.GetProveidorsComandaCompraMinimalAsync(codiEmpresa);
     }
 
     public async Task<List<MonedaMinimalRes>> MonedaCmbDataAsync()
     {
-        var dades = await _obtenirMonedesSvc.GetMonedesMinimalAsync();
-        return dades;
+        return await _obtenirMonedesSvc.GetMonedesMinimalAsync();
     }
 
     public async Task<List<FormaPagoMinimalRes>> FormaPagoCmbDataAsync()
     {
-        var dades = await _obtenirFormaPagamentsSvc.GetFormesPagoMinimalAsync();
-        return dades;
+        return await _obtenirFormaPagamentsSvc.GetFormesPagoMinimalAsync();
     }
 
     public async Task<IEnumerable<CreditorMinimalRes>> CreditorCmbDataAsync()
     {
         int codiEmpresa = sessioDto.CodiEmpresa;
-        var dades = await _obtenirCreditorsSvc.GetCreditorsMinimalPerEmpresaAsync(codiEmpresa);
-        return dades;
+        return await _obtenirCreditorsSvc.GetCreditorsMinimalPerEmpresaAsync(codiEmpresa);
     }
 
     public async Task<List<PortTypeWrapper>> PortEnumCmbDataAsync()
     {
-        var dades = await _obtenirEnumSvc.GetPortMinimalAsync();
-        return dades;
+        return await _obtenirEnumSvc.GetPortMinimalAsync();
     }
 
     public async Task<List<ModalitatIvaMinimalRes>> ModalitatIvaCmbDataAsync()
     {
-        var dades = await _obtenirModalitatsIvaSvc.GetModalitatsIvaMinimalAsync();
-        return dades;
+        return await _obtenirModalitatsIvaSvc.GetModalitatsIvaMinimalAsync();
     }
 
     /// <summary>
