@@ -41,7 +41,7 @@ public class ValidatorTests(HostFixture host) : IClassFixture<HostFixture>
         { Linea(TipusSerialEnum.NumSerie, "SN-1", -1), [] },
         { Linea(TipusSerialEnum.Lot, "LOT-1", 2), [] },
         { new ModificarComandaCompraArticleReq { CodiArticle = "PINTURA", CodiTipusSerial = TipusSerialEnum.Lot }, [KeyDoc, Linia, Descripcio, SerieLot, Quantitat, Iva] },
-        { new ComandaCompraArticleModel { CodiArticle = "TREPANT", NumSerieLot = "SN-1", CodiTipusSerial = TipusSerialEnum.SerieFabricant, Quantitat2 = 3 }, [KeyDoc, Article, Descripcio, UnaUnitat, Iva] },
+        { new ComandaCompraArticleModel { CodiArticle = "TREPANT", NumSerieLot = "SN-1", CodiTipusSerial = TipusSerialEnum.NumSerie, Quantitat2 = 3 }, [KeyDoc, Article, Descripcio, UnaUnitat, Iva] },
         { new EliminarComandaCompraArticleReq(), [KeyDoc, Linia] },
         { new RecepcionarComandaCompraArticleReq(), [KeyDoc] },
         { new RecepcionarComandaCompraArticleReq { KeyDoc = 1 }, [] },

@@ -188,7 +188,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Controllers
         #region IBaseGridController implementation
         public async Task AltaModelAsync()
         {
-            PopupFormAction = FormAction.Add;
+            PopupFormAction = FormAction.ALTA;
             SetUIFlags(IsLoadingGrid, MostrarEliminarModelPopupVisible, true);
             await Task.CompletedTask;
         }
@@ -197,7 +197,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Controllers
         {
             if (model is not null)
             {
-                PopupFormAction = FormAction.Edit;
+                PopupFormAction = FormAction.MODIFICAR;
                 var pkeys = GetPkeyValues(model);
 
                 // This expects the first key to be the document and the second the line, both
@@ -254,14 +254,14 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Controllers
 
         #region Other Actions Implementation
         /// <summary>
-        /// Clone reuses the edit popup with FormAction.Clone. PKeys points at the source line to
+        /// Clone reuses the edit popup with FormAction.CLONAR. PKeys points at the source line to
         /// copy from.
         /// </summary>
         public async Task ClonarModelAsync(object model)
         {
             if (model is not null)
             {
-                PopupFormAction = FormAction.Clone;
+                PopupFormAction = FormAction.CLONAR;
 
                 var pkeys = GetPkeyValues(model);
 

@@ -33,7 +33,7 @@ public class ComandaCompraFormViewBase : ComponentBase
         // An empty id always means a new order, whatever the query string says.
         if (Guid.Empty == Id)
         {
-            FormAction = FormAction.Insert;
+            FormAction = FormAction.ALTA;
             return;
         }
 
@@ -47,11 +47,11 @@ public class ComandaCompraFormViewBase : ComponentBase
         {
             // Convert.ToBoolean throws on a clone value that is not a boolean string. A value of
             // "false" opens the order for editing.
-            FormAction = Convert.ToBoolean(_clone) ? FormAction.Clone : FormAction.Update;
+            FormAction = Convert.ToBoolean(_clone) ? FormAction.CLONAR : FormAction.MODIFICAR;
         }
         else
         {
-            FormAction = FormAction.Update;
+            FormAction = FormAction.MODIFICAR;
         }
     }
 

@@ -24,7 +24,7 @@ public class ComandaCompraArticleModelValidator : AbstractValidator<ComandaCompr
         // Serial or lot is required only when an item code is present and the item is tracked; a
         // line with no item code skips this check.
         RuleFor(request => request.NumSerieLot).Must(x => !string.IsNullOrWhiteSpace(x)).When(
-                x => !string.IsNullOrWhiteSpace(x.CodiArticle) && x.CodiTipusSerial != TipusSerialEnum.NoSerial)
+                x => !string.IsNullOrWhiteSpace(x.CodiArticle) && x.CodiTipusSerial != TipusSerialEnum.Cap)
             .WithMessage(x => localizer["S/L és un camp obligatori!"]);
 
         //NOTA: Tant si és positiu com si és negatiu, no pot ser zero.
@@ -32,7 +32,7 @@ public class ComandaCompraArticleModelValidator : AbstractValidator<ComandaCompr
 
         //NOTA: Article serialitzat per Nº de Serie de fabricant, la quantitat ha de ser 1 o -1.
         RuleFor(request => request.Quantitat2).Must(x => x.Equals(decimal.MinusOne) || x.Equals(decimal.One))
-            .When(x => !string.IsNullOrWhiteSpace(x.CodiArticle) && !string.IsNullOrWhiteSpace(x.NumSerieLot) && x.CodiTipusSerial == TipusSerialEnum.SerieFabricant)
+            .When(x => !string.IsNullOrWhiteSpace(x.CodiArticle) && !string.IsNullOrWhiteSpace(x.NumSerieLot) && x.CodiTipusSerial == TipusSerialEnum.NumSerie)
             .WithMessage(x => localizer["Un article serialitzat per Nº de Serie ha de tenir quantitat ± 1!"]);
 
         // Only null fails here; any assigned tax type passes.

@@ -19,7 +19,7 @@ public class ModificarComandaCompraArticleReqValidator: AbstractValidator<Modifi
     RuleFor(request => request.Descripcio).Must(x => !string.IsNullOrWhiteSpace(x)).WithMessage(x => localizer[$"Camp obligatori!"]);
     // Tracked items need a serial or lot number only once an article is chosen; with a blank
     // article only the article rule fails.
-    RuleFor(request => request.NumSerieLot).Must(x => !string.IsNullOrWhiteSpace(x)).When(x => !string.IsNullOrWhiteSpace(x.CodiArticle) && x.CodiTipusSerial != TipusSerialEnum.NoSerialitzat).WithMessage(x => localizer[$"S/L és un camp obligatori!"]);
+    RuleFor(request => request.NumSerieLot).Must(x => !string.IsNullOrWhiteSpace(x)).When(x => !string.IsNullOrWhiteSpace(x.CodiArticle) && x.CodiTipusSerial != TipusSerialEnum.Cap).WithMessage(x => localizer[$"S/L és un camp obligatori!"]);
     // Negative quantities pass this rule; only zero is rejected.
     RuleFor(request => request.Quantitat2).NotEqual(0).WithMessage(x => localizer[$"Quantitat no pot ser 0!"]);
     // For serial-number tracking, each line is one unit, so quantity must be exactly 1 or -1 (a

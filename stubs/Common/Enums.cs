@@ -3,19 +3,19 @@ using System.ComponentModel.DataAnnotations;
 
 namespace MyApp.Common.Enums;
 
-/// <summary>What a form does with its record. The files spell each action in several ways; the aliases share one value.</summary>
+/// <summary>What a form does with its record.</summary>
 public enum FormAction
 {
-    ALTA = 1, Insert = ALTA, Add = ALTA,
-    MODIFICAR = 2, Update = MODIFICAR, Edit = MODIFICAR,
-    CLONAR = 3, Clone = CLONAR,
+    ALTA = 1,
+    MODIFICAR = 2,
+    CLONAR = 3,
 }
 
-/// <summary>How an article is tracked. The aliases share one value.</summary>
+/// <summary>How an article is tracked.</summary>
 public enum TipusSerialEnum
 {
-    Cap = 0, SenseSerial = Cap, NoSerial = Cap, NoSerialitzat = Cap,
-    NumSerie = 1, NumeroSerie = NumSerie, SerieFabricant = NumSerie,
+    Cap = 0,
+    NumSerie = 1,
     Lot = 2,
 }
 
