@@ -13,7 +13,7 @@ using MyAppExt.Db.Contexts;
 
 namespace MyApp.ComandesCompra.Tests;
 
-/// <summary>Jobs 13 to 17: an order's lines in the grid and the popup form, each on a database of its own.</summary>
+/// <summary>An order's lines in the grid and the popup form, each on a database of its own.</summary>
 public class LinesTests : HostTestContext
 {
     private async Task<ComandaCompraRootModel> OrderAsync(int codiMagatzem = 1, params (string Article, decimal Quantitat, decimal Preu)[] linies)
@@ -44,7 +44,7 @@ public class LinesTests : HostTestContext
     private static string[] Rows(IRenderedComponent<ComandaCompraArticleGrid> grid) =>
         grid.FindAll("table.grid tbody tr").Select(r => string.Join("|", r.QuerySelectorAll("td").Skip(1).Select(td => td.TextContent.Trim()))).ToArray();
 
-    /// <summary>Job 13: the lines with price and amount in the order currency's formats, and the total.</summary>
+    /// <summary>The lines with price and amount in the order currency's formats, and the total.</summary>
     [Fact]
     public async Task LinesTabListsTheLinesAndTheirTotal()
     {
@@ -54,7 +54,7 @@ public class LinesTests : HostTestContext
         Assert.Equal("111.60", grid.Find("table.grid tfoot").TextContent.Trim());
     }
 
-    /// <summary>Job 14: the popup fills the article's data, lists its lots, fills the VAT type's percentages, shows the validation messages and stores the line.</summary>
+    /// <summary>The popup fills the article's data, lists its lots, fills the VAT type's percentages, shows the validation messages and stores the line.</summary>
     [Fact]
     public async Task NewLineIsFilledFromItsArticleAndStored()
     {
@@ -84,7 +84,7 @@ public class LinesTests : HostTestContext
         Assert.Equal((1, "PINTURA", "LOT-2026-B", 24.9m, 99.6m, 3), (linia.Linia, linia.CodiArticle, linia.NumSerieLot, linia.PreuAmbDivisa, linia.ImportLiniaAmbDivisa, linia.CodiTipusIva));
     }
 
-    /// <summary>Job 15: the popup shows the stored line; changes are stored.</summary>
+    /// <summary>The popup shows the stored line; changes are stored.</summary>
     [Fact]
     public async Task EditingALineStoresTheChanges()
     {
@@ -99,7 +99,7 @@ public class LinesTests : HostTestContext
         Assert.Equal((5m, 124.5m), (await StoredLinesAsync(root.RootPkeysDto.KeyDoc)).Select(l => (l.Quantitat2, l.ImportLiniaAmbDivisa)).Single());
     }
 
-    /// <summary>Job 16: the copy has no line number; saving stores a new line.</summary>
+    /// <summary>The copy has no line number; saving stores a new line.</summary>
     [Fact]
     public async Task CloningALineStoresANewOne()
     {
@@ -114,7 +114,7 @@ public class LinesTests : HostTestContext
         Assert.Equal([(1, 10m), (2, 20m)], (await StoredLinesAsync(root.RootPkeysDto.KeyDoc)).Select(l => (l.Linia, l.Quantitat2)));
     }
 
-    /// <summary>Job 17: delete asks; No keeps the line, Yes removes it.</summary>
+    /// <summary>Delete asks; No keeps the line, Yes removes it.</summary>
     [Fact]
     public async Task DeletingALineRemovesIt()
     {

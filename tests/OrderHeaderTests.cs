@@ -14,7 +14,7 @@ using MyAppExt.Db.Contexts;
 
 namespace MyApp.ComandesCompra.Tests;
 
-/// <summary>Jobs 3 to 10: the order header through its controller and its page, each on a database of its own.</summary>
+/// <summary>The order header through its controller and its page, each on a database of its own.</summary>
 public class OrderHeaderTests : HostTestContext
 {
     private NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
@@ -41,7 +41,6 @@ public class OrderHeaderTests : HostTestContext
         return await query(db);
     }
 
-    /// <summary>Job 3.</summary>
     [Fact]
     public async Task PickingASupplierFillsItsConditions()
     {
@@ -53,7 +52,6 @@ public class OrderHeaderTests : HostTestContext
         Assert.True(form.GetCanSave());
     }
 
-    /// <summary>Job 4.</summary>
     [Fact]
     public async Task SavingANewOrderStoresItAndReloadsItForEditing()
     {
@@ -67,7 +65,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal("Operació realitzada correctament.", LastToast);
     }
 
-    /// <summary>Job 5: the page validates; the invalid toast, the errors button and its flyout; nothing stored.</summary>
+    /// <summary>The page validates; the invalid toast, the errors button and its flyout; nothing stored.</summary>
     [Fact]
     public void SavingWithRequiredFieldsMissingShowsTheMessages()
     {
@@ -86,7 +84,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(1, QueryAsync(db => db.Set<ComandaCompra>().CountAsync()).Result);
     }
 
-    /// <summary>Job 6: an order opens with its values; another company's sends the user to /avis and is not loaded.</summary>
+    /// <summary>An order opens with its values; another company's sends the user to /avis and is not loaded.</summary>
     [Fact]
     public async Task OpeningAnOrderShowsItAndRefusesAnotherCompanys()
     {
@@ -103,7 +101,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(0, other.Instance.Controller.EditModel.KeyDoc);
     }
 
-    /// <summary>Job 7: changes are stored and the form reloads them; delete is offered while Pendent only; a refused save keeps the edits.</summary>
+    /// <summary>Changes are stored and the form reloads them; delete is offered while Pendent only; a refused save keeps the edits.</summary>
     [Fact]
     public async Task ModifyingAnOrderStoresTheChanges()
     {
@@ -130,7 +128,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal(("Esborrada", true), (form.EditModel.Referencia, form.GetCanSave()));
     }
 
-    /// <summary>Job 8: delete asks; No keeps the order, Yes removes it with its lines and opens the list.</summary>
+    /// <summary>Delete asks; No keeps the order, Yes removes it with its lines and opens the list.</summary>
     [Fact]
     public async Task DeletingAnOrderRemovesItWithItsLines()
     {
@@ -149,7 +147,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.False(await QueryAsync(db => db.Set<ComandaCompraArticle>().AnyAsync(l => l.KeyDoc == keyDoc)));
     }
 
-    /// <summary>Job 9: a copy is a draft with no number; saving it stores a new order.</summary>
+    /// <summary>A copy is a draft with no number; saving it stores a new order.</summary>
     [Fact]
     public async Task CloningAnOrderStoresANewOne()
     {
@@ -165,7 +163,7 @@ public class OrderHeaderTests : HostTestContext
         Assert.Equal((2, EstatsDocumentEnum.Pendent), (form.EditModel.CodiComanda, form.EditModel.Estat));
     }
 
-    /// <summary>Job 10: with unsaved changes Close asks (No stays, Yes leaves); without, it leaves at once.</summary>
+    /// <summary>With unsaved changes Close asks (No stays, Yes leaves); without, it leaves at once.</summary>
     [Fact]
     public async Task ClosingAsksOnlyWithUnsavedChanges()
     {

@@ -12,7 +12,7 @@ using MyAppExt.Db.Contexts;
 
 namespace MyApp.ComandesCompra.Tests;
 
-/// <summary>Job 18, goods receipt, and the rules it rests on; each test on a database of its own.</summary>
+/// <summary>The goods receipt and the rules it rests on; each test on a database of its own.</summary>
 public class ReceiptTests : HostTestContext
 {
     private async Task<int> OrderAsync(params (string Article, decimal Quantitat)[] linies)
@@ -48,7 +48,7 @@ public class ReceiptTests : HostTestContext
         return (comanda.Estat, linies.Select(l => (l.Quantitat2Pendent, l.Rebuda)).ToArray(), albarans.ToArray());
     }
 
-    /// <summary>Job 18: select all and clear; units typed for the first line shown and for a clicked one; receiving leaves the part-received line listed with the rest pending.</summary>
+    /// <summary>Select all and clear; units typed for the first line shown and for a clicked one; receiving leaves the part-received line listed with the rest pending.</summary>
     [Fact]
     public async Task ReceivingLinesFromTheTab()
     {

@@ -11,7 +11,7 @@ namespace MyApp.ComandesCompra.Tests;
 
 public class StartTests : HostTestContext
 {
-    /// <summary>Job 1: the menu entry's address is a route of the plug-in's form page.</summary>
+    /// <summary>The menu entry's address is a route of the plug-in's form page.</summary>
     [Fact]
     public async Task MenuEntryOpensTheOrderForm()
     {
@@ -20,7 +20,7 @@ public class StartTests : HostTestContext
         Assert.Contains(item.Url, routes);
     }
 
-    /// <summary>Job 2: a new order takes the session's company and channel, the address's year and series, warehouse 1 and Pendent; the combos list the seeded rows.</summary>
+    /// <summary>A new order takes the session's company and channel, the address's year and series, warehouse 1 and Pendent; the combos list the seeded rows.</summary>
     [Fact]
     public async Task NewOrderHasDefaultsAndCombos()
     {

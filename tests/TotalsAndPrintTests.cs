@@ -9,7 +9,7 @@ using MyApp.Common.Enums;
 
 namespace MyApp.ComandesCompra.Tests;
 
-/// <summary>Jobs 11 and 12 on the page of a stored USD order with one line.</summary>
+/// <summary>The totals flyout and printing on the page of a stored USD order with one line.</summary>
 public class TotalsAndPrintTests : HostTestContext
 {
     private async Task<IRenderedComponent<ComandaCompraFormView>> OrderPageAsync()
@@ -28,7 +28,7 @@ public class TotalsAndPrintTests : HostTestContext
 
     private static string Text(IElement element) => string.Join(" ", element.TextContent.Split((char[])null!, StringSplitOptions.RemoveEmptyEntries));
 
-    /// <summary>Job 11: the flyout shows the figures in the order's and the company's currency; closing hides it.</summary>
+    /// <summary>The flyout shows the figures in the order's and the company's currency; closing hides it.</summary>
     [Fact]
     public async Task TotalsFlyoutShowsBothCurrencies()
     {
@@ -44,7 +44,7 @@ public class TotalsAndPrintTests : HostTestContext
         Assert.Empty(page.FindAll(".flyout"));
     }
 
-    /// <summary>Job 12: Print asks for the type; Yes shows the report plug-in's text of the order; closing hides it.</summary>
+    /// <summary>Print asks for the type; Yes shows the report plug-in's text of the order; closing hides it.</summary>
     [Fact]
     public async Task PrintShowsTheOrdersReport()
     {
