@@ -130,7 +130,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin
                         ThisAssembly));
 
             // Registre per al Mediator
-            var result =
+            var mediatRConfiguration =
                 MediatRConfigurationBuilder
                     .Create(ThisAssembly)
                     .WithAllOpenGenericHandlerTypesRegistered()
@@ -140,7 +140,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin
             // request handlers must live here to be found.
             _ =
                 builder.RegisterMediatR(
-                    result);
+                    mediatRConfiguration);
         }
     }
 }

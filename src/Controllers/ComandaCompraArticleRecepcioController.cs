@@ -156,11 +156,11 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Controllers
 
             // Lines marked Recepcionat with zero quantities are sent too. If nothing is selected,
             // the facade gets an empty list.
-            var articlesAExpedir = DataSource
+            var articlesARecepcionar = DataSource
                     .Where(w => w.Quantitat1Recepcionat > 0 || w.Quantitat2Recepcionat > 0 || w.Recepcionat)
                     .ToList();
 
-            var response = await _facade.RecepcionarAsync(RootModel.RootPkeysDto.KeyDoc, articlesAExpedir);
+            var response = await _facade.RecepcionarAsync(RootModel.RootPkeysDto.KeyDoc, articlesARecepcionar);
 
             // Only a success reloads the grid and refreshes the parent. On failure, the user's
             // edits stay in place so they can retry.
