@@ -84,14 +84,7 @@ namespace MyApp.ComandesCompra.StdFormPlugin.Commands.Add
             DbIResult = await ctx.SaveChangesAsync(cancellationToken);
             // Only a result that IsDbSuccess accepts commits. Any other result rolls back and is
             // passed on, so the database message can be translated.
-            if (IsDbSuccess(DbIResult))
-            {
-                await tx.CommitAsync();
-                return await SuccedResponseAsync();
-            }
-
-            await tx.RollbackAsync();
-            return await FailedResponseAsync(DbIResult);
+            return await CommitOrRollbackAsync(tx);
         }
 
         /// <summary>

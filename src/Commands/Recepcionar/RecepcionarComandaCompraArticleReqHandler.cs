@@ -83,14 +83,7 @@ internal class RecepcionarComandaCompraArticleReqHandler :
         // rollback below depends only on its database result code, so the service must not commit
         // itself.
         DbIResult = await _recepcionarSvc.DoAsync(req.ArticlesARecepcionar, sessioDto.CodiUsuari, sessioDto.DataTreball, cancellationToken);
-        if (IsDbSuccess(DbIResult))
-        {
-            await tx.CommitAsync();
-            return await SuccedResponseAsync();
-        }
-
-        await tx.RollbackAsync();
-        return await FailedResponseAsync(DbIResult);
+        return await CommitOrRollbackAsync(tx);
     }
 
     public override RecepcionarComandaCompraArticleRes CreateSuccedResponse(string message) => new()
